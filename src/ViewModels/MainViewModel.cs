@@ -1,0 +1,40 @@
+using System;
+using System.Net;
+
+using Telerik.Windows.Data;
+
+namespace TreeViewAndJSON.ViewModels
+{
+/// <summary>
+/// The root categories load once, in the constructor, and Categories stays empty until the response
+/// arrives.
+/// </summary>
+public class MainViewModel
+    {
+        private readonly RadObservableCollection<CategoryViewModel> categories;
+        
+        public MainViewModel()
+        {
+            this.categories = new RadObservableCollection<CategoryViewModel>();
+
+            WebClient webClient = new WebClient();
+            webClient.OpenReadCompleted += this.BaseCategoryReadCompleted;
+            webClient.OpenReadAsync(new Uri(string.Format("{0}?QType=AllBaseCats", Helpers.UrlHelper.QueryURl)));
+        }
+
+        private void BaseCategoryReadCompleted(object sender, OpenReadCompletedEventArgs e)
+        {
+            // Only checked in debug builds; in release, a failed request still reaches e.Result.
+            System.Diagnostics.Debug.Assert(e.Error == null && !e.Cancelled);
+            var reps = ViewModelBase.DeserializeJson<CategoryViewModel>(e.Result);
+            // AddRange adds the whole batch to the collection the tree is bound to in one call.
+            this.categories.AddRange(reps);
+            
+        }
+
+        public RadObservableCollection<CategoryViewModel> Categories
+        {
+            get { return this.categories; }
+        }
+    }
+}
