@@ -37,6 +37,7 @@ namespace Browse
         /// </summary>
         private static void Show(INotifyCollectionChanged nodes, int depth)
         {
+            string indent = new string(' ', depth * 2);
             nodes.CollectionChanged += (sender, e) =>
             {
                 foreach (ViewModelBase node in e.NewItems)
@@ -44,14 +45,14 @@ namespace Browse
                     var category = node as CategoryViewModel;
                     if (category != null)
                     {
-                        Console.WriteLine("{0}{1} {2}", new string(' ', depth * 2), category.IDCategory, category.CatName);
+                        Console.WriteLine("{0}{1} {2}", indent, category.IDCategory, category.CatName);
                         shown[category.IDCategory] = category;
                         Show(category.Children, depth + 1);
                     }
                     else
                     {
                         var image = (ImageViewModel)node;
-                        Console.WriteLine("{0}{1} {2}", new string(' ', depth * 2), image.Name, image.IconPath);
+                        Console.WriteLine("{0}{1} {2}", indent, image.Name, image.IconPath);
                     }
                 }
             };
