@@ -1,5 +1,6 @@
 using System;
 using System.Net;
+using System.Windows;
 
 using Telerik.Windows.Data;
 
@@ -24,9 +25,13 @@ public class MainViewModel
 
         private void BaseCategoryReadCompleted(object sender, OpenReadCompletedEventArgs e)
         {
-            // Only checked in debug builds; in release, a failed request still reaches e.Result.
-            System.Diagnostics.Debug.Assert(e.Error == null && !e.Cancelled);
+            if (e.Error != null || e.Cancelled)
+            {
+                MessageBox.Show("Error Getting Category Children");
+                return;
+            }
             var reps = ViewModelBase.DeserializeJson<CategoryViewModel>(e.Result);
+            e.Result.Dispose();
             // AddRange adds the whole batch to the collection the tree is bound to in one call.
             this.categories.AddRange(reps);
             

@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Net;
 using System.Threading;
 
 using TreeViewAndJSON.ViewModels;
@@ -51,18 +52,44 @@ namespace TreeViewAndJSON.Tests
         }
 
         [Fact]
+        public void MainViewModelShowsTheErrorWhenTheRootRequestFails()
+        {
+            IWebProxy proxy = WebRequest.DefaultWebProxy;
+            // A proxy on port 0 makes every request fail to connect.
+            WebRequest.DefaultWebProxy = new WebProxy("http://127.0.0.1:0");
+            try
+            {
+                MainViewModel main = null;
+                Assert.Equal("Error Getting Category Children" + Environment.NewLine, Shown(() => main = new MainViewModel()));
+                Assert.Empty(main.Categories);
+            }
+            finally
+            {
+                WebRequest.DefaultWebProxy = proxy;
+            }
+        }
+
+        [Fact]
         public void LoadImagesOfAnUnknownCategoryShowsTheErrorAndAddsNothing()
+        {
+            var unknown = new CategoryViewModel { IDCategory = 99 };
+            Assert.Equal("Error Getting Category Children" + Environment.NewLine, Shown(unknown.LoadImages));
+            Assert.Empty(unknown.Children);
+        }
+
+        /// <summary>
+        /// Runs the action with the console captured, and returns what MessageBox showed once it shows something.
+        /// </summary>
+        private static string Shown(Action action)
         {
             var shown = new StringWriter();
             TextWriter console = Console.Out;
             Console.SetOut(TextWriter.Synchronized(shown));
             try
             {
-                var unknown = new CategoryViewModel { IDCategory = 99 };
-                unknown.LoadImages();
+                action();
                 Assert.True(SpinWait.SpinUntil(() => shown.ToString().Length > 0, WaitMilliseconds));
-                Assert.Equal("Error Getting Category Children" + Environment.NewLine, shown.ToString());
-                Assert.Empty(unknown.Children);
+                return shown.ToString();
             }
             finally
             {
