@@ -63,7 +63,6 @@ namespace TreeViewAndJSON.ViewModels
                 // Subcategories are added before the image request starts, so they always come
                 // before this category's images.
                 var cvms = ViewModelBase.DeserializeJson<CategoryViewModel>(e.Result);
-                e.Result.Dispose();
                 Children.AddRange(cvms);
                  WebClient webClient = new WebClient();
                  webClient.OpenReadCompleted += this.ImageReadCompleted;
@@ -87,7 +86,6 @@ namespace TreeViewAndJSON.ViewModels
             else
             {
                 var imgs = ViewModelBase.DeserializeJson<ImageViewModel>(e.Result);
-                e.Result.Dispose();
                 Children.AddRange(imgs);
                 
             }

@@ -31,7 +31,6 @@ public class MainViewModel
                 return;
             }
             var reps = ViewModelBase.DeserializeJson<CategoryViewModel>(e.Result);
-            e.Result.Dispose();
             // AddRange adds the whole batch to the collection the tree is bound to in one call.
             this.categories.AddRange(reps);
             

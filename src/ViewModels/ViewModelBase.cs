@@ -9,12 +9,15 @@ namespace TreeViewAndJSON.ViewModels
     {
 
         /// <summary>
-        /// Returns null if the JSON does not deserialize to a collection of T.
+        /// Returns null if the JSON does not deserialize to a collection of T. The stream is disposed.
         /// </summary>
         public static RadObservableCollection<T> DeserializeJson<T>(Stream stream)
         {
-            var ser = new DataContractJsonSerializer(typeof(RadObservableCollection<T>));
-            return ser.ReadObject(stream) as RadObservableCollection<T>;
+            using (stream)
+            {
+                var ser = new DataContractJsonSerializer(typeof(RadObservableCollection<T>));
+                return ser.ReadObject(stream) as RadObservableCollection<T>;
+            }
         }
     }
 }
