@@ -9,6 +9,6 @@ namespace TreeViewAndJSON.Helpers
         /// <summary>
         /// Every category and image query is sent to this endpoint with a QType parameter.
         /// </summary>
-        public const string QueryURl = "http://www.imagelibrary.example/Callbacks/query.php";
+        public const string QueryUrl = "http://www.imagelibrary.example/Callbacks/query.php";
     }
 }

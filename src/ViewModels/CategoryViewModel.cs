@@ -47,7 +47,7 @@ namespace TreeViewAndJSON.ViewModels
         {
             WebClient webClient = new WebClient();
             webClient.OpenReadCompleted += this.CategoryReadCompleted;
-            webClient.OpenReadAsync(new Uri(string.Format("{0}?QType=NextCatChildren&IDCat={1}", Helpers.UrlHelper.QueryURl, this.IDCategory)));
+            webClient.OpenReadAsync(new Uri(string.Format("{0}?QType=NextCatChildren&IDCat={1}", Helpers.UrlHelper.QueryUrl, this.IDCategory)));
         }
 
         private void CategoryReadCompleted(object sender, OpenReadCompletedEventArgs e)
@@ -68,7 +68,7 @@ namespace TreeViewAndJSON.ViewModels
                  webClient.OpenReadCompleted += this.ImageReadCompleted;
                  // The image request is only sent after the subcategory request succeeds, so a
                  // subcategory failure means no images load either.
-                 webClient.OpenReadAsync(new Uri(string.Format("{0}?QType=NextImgChildren&IDCat={1}", Helpers.UrlHelper.QueryURl, this.IDCategory)));
+                 webClient.OpenReadAsync(new Uri(string.Format("{0}?QType=NextImgChildren&IDCat={1}", Helpers.UrlHelper.QueryUrl, this.IDCategory)));
 
             }
         }

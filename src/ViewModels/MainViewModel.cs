@@ -20,7 +20,7 @@ public class MainViewModel
 
             WebClient webClient = new WebClient();
             webClient.OpenReadCompleted += this.BaseCategoryReadCompleted;
-            webClient.OpenReadAsync(new Uri(string.Format("{0}?QType=AllBaseCats", Helpers.UrlHelper.QueryURl)));
+            webClient.OpenReadAsync(new Uri(string.Format("{0}?QType=AllBaseCats", Helpers.UrlHelper.QueryUrl)));
         }
 
         private void BaseCategoryReadCompleted(object sender, OpenReadCompletedEventArgs e)
