@@ -30,9 +30,9 @@ public class MainViewModel
                 MessageBox.Show("Error Getting Category Children");
                 return;
             }
-            var reps = ViewModelBase.DeserializeJson<CategoryViewModel>(e.Result);
+            var baseCategories = ViewModelBase.DeserializeJson<CategoryViewModel>(e.Result);
             // AddRange adds the whole batch to the collection the tree is bound to in one call.
-            this.categories.AddRange(reps);
+            this.categories.AddRange(baseCategories);
             
         }
 
